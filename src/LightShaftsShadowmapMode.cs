@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum LightShaftsShadowmapMode
+{
+	Dynamic = 0,
+	Static
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum RandomMoveCoordinates
+{
+	None,
+	XY,
+	XZ,
+	YZ,
+	XYZ
+}

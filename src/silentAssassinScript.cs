@@ -1,0 +1,32 @@
+/*
+ * A hiding spot. Any collider entering this trigger marks the ninja hidden and shows the arrow;
+ * leaving it clears both. samuraiJackScript reads isHidden to decide whether a guard charges.
+ */
+using UnityEngine;
+
+public class silentAssassinScript : MonoBehaviour {
+
+	public GameObject arrow;
+	public GameObject ninja;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		ninja.GetComponent<playerScript>().isHidden = true;
+		arrow.SetActive(true);
+	}
+	
+	void OnTriggerExit2D(Collider2D other) 
+	{
+		ninja.GetComponent<playerScript>().isHidden = false;
+		arrow.SetActive(false);
+	}
+}
