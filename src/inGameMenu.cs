@@ -20,6 +20,7 @@ public class inGameMenu : MonoBehaviour
     private bool v2 = true;
     public void ShowInterstitialAds()
     {
+        InterstitialAds.Show();
     }
     void Start()
     {

@@ -14,6 +14,7 @@ public class menuScript : MonoBehaviour
 
     public void ShowInterstitialAds()
     {
+        InterstitialAds.Show();
     }
     void Start()
     {

@@ -58,6 +58,6 @@ public class rateScript : MonoBehaviour {
 	
 	
 	public void ShowInterstitialAds(){
-		
+		InterstitialAds.Show();
 	}
 }

@@ -16,7 +16,7 @@ public class tutorialScript : MonoBehaviour {
 	private bool fader2;
 	
 	public void ShowInterstitialAds(){
-
+		InterstitialAds.Show();
 	}
 
 	void Start () {
