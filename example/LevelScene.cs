@@ -59,7 +59,7 @@ public class LevelScene
 		guard.sound2 = Box("sound2");
 		guard.redblack = Make("redblack", "Untagged", 30, -1);
 
-		flag = Make("Flag", "Untagged", -20, -2, 2, 2, true);
+		flag = Make("Flag", "Untagged", -20, -1.4f, 1, 2, true);
 		flag.AddComponent<flagScript>();
 
 		manager = Make("Manager", "Manager", 0, 0);

@@ -26,6 +26,9 @@ namespace UnityEngine
 			if (obj) EngineHost.pendingDestroy.Add(obj);
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Component =>
+			EngineHost.Live().SelectMany(g => g.components.OfType<T>()).ToArray();
+
 		/// <summary>Clones a GameObject with its components and their field values.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
