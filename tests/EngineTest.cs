@@ -17,6 +17,9 @@ public abstract class EngineTest
 	protected static GameObject Make(string name, string tag = "Untagged", float x = 0, float y = 0, float width = 0, float height = 0, bool trigger = false) =>
 		LevelScene.Make(name, tag, x, y, width, height, trigger);
 
+	/// <summary>Equal within Unity's tolerance for vectors.</summary>
+	protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(expected == actual, $"expected {expected}, got {actual}");
+
 	/// <summary>Loads a level and builds what its scene holds, then runs its first frame.</summary>
 	protected static LevelScene Level(string name = "Level1")
 	{
