@@ -10,6 +10,7 @@ public class tutorialScript : MonoBehaviour {
 	public GameObject button2;
 	public GameObject button3;
 	public GameObject button4;
+	public Image touchImage;
 	private bool startHidingTouchImage;
 	private bool HidingTouchImage;
 	private bool fader1;
@@ -77,6 +78,7 @@ public class tutorialScript : MonoBehaviour {
 	IEnumerator doStuff() {
 		yield return new WaitForSeconds(1.0f);
 		HidingTouchImage = true;
+		StartCoroutine (doStuff2 ());
 	}
 
 	IEnumerator doStuff2() {
@@ -85,10 +87,14 @@ public class tutorialScript : MonoBehaviour {
 		HidingTouchImage = false;
 	}
 	void hideTouchImage(){
-
+		Color temp = touchImage.color;
+		temp.a = Mathf.Lerp (touchImage.color.a, 0.0f, Time.deltaTime * 1.5f);
+		touchImage.color = temp;
 	}
 	void showTouchImage(){
-
+		Color temp = touchImage.color;
+		temp.a = Mathf.Lerp (touchImage.color.a, 1.0f, Time.deltaTime * 1.5f);
+		touchImage.color = temp;
 	}
 	public void buttonFunction(string name){
 
