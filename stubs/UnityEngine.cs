@@ -79,6 +79,12 @@ namespace UnityEngine
 			Wake();
 		}
 
+		internal void MarkDestroyed()
+		{
+			destroyed = true;
+			components.ForEach(c => c.destroyed = true);
+		}
+
 		internal void Wake()
 		{
 			foreach (var b in components.OfType<MonoBehaviour>().ToList())
@@ -202,10 +208,9 @@ namespace UnityEngine
 	public class Collider2D : Component
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 		internal virtual Vector2 extent => default;
-		internal Vector2 min => (Vector2)transform.position + offset - extent * 0.5f;
-		internal Vector2 max => (Vector2)transform.position + offset + extent * 0.5f;
+		internal Vector2 min => (Vector2)transform.position - extent * 0.5f;
+		internal Vector2 max => (Vector2)transform.position + extent * 0.5f;
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -259,7 +264,7 @@ namespace UnityEngine
 			EngineHost.Colliders().Where(c => Vector2.Distance(point, Vector2.Max(c.min, Vector2.Min(c.max, point))) <= radius).ToArray();
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	/// <summary>Set by the host: the mouse buttons and keys held, and the mouse position.</summary>
 	public static class Input
@@ -276,8 +281,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		/// <summary>One physics step and one update each frame, so both see the same step.</summary>
 		public static float deltaTime => fixedDeltaTime;
-		public static float time => (float)EngineHost.now;
-		public static int frameCount => EngineHost.frame;
 	}
 
 	public static class Random
@@ -385,10 +388,9 @@ namespace UnityEngine
 			}
 			foreach (var o in pendingDestroy.ToList())
 			{
-				var go = o as GameObject;
-				if (go != null) scene.Remove(go);
+				if (o is GameObject go) scene.Remove(go);
 				else ((Component)o).gameObject.components.Remove((Component)o);
-				foreach (var c in go?.components ?? new List<Component>()) c.destroyed = true;
+				(o as GameObject)?.MarkDestroyed();
 				o.destroyed = true;
 			}
 			pendingDestroy.Clear();
@@ -415,11 +417,7 @@ namespace UnityEngine
 
 		internal static void ClearScene()
 		{
-			foreach (var g in scene)
-			{
-				g.destroyed = true;
-				foreach (var c in g.components) c.destroyed = true;
-			}
+			scene.ForEach(g => g.MarkDestroyed());
 			scene.Clear();
 			touching.Clear();
 			routines.Clear();

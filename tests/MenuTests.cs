@@ -39,17 +39,24 @@ public class MenuTests : EngineTest
 		Assert.Equal("menu", Application.loadedLevelName);
 	}
 
+	static menuScript MainMenu()
+	{
+		var menu = Make("menu").AddComponent<menuScript>();
+		menu.quitbox = Make("quitbox");
+		menu.quitbox.AddComponent<Animator>();
+		menu.menubox = LevelScene.Box("menubox");
+		menu.fader = Make("fader");
+		menu.fader.AddComponent<Renderer>();
+		return menu;
+	}
+
 	[Fact]
 	public void MainMenuPlaysRatesAndAsksBeforeQuitting()
 	{
 		Application.LoadLevel("menu");
 		var analytics = Analytics();
-		var menu = Make("menu").AddComponent<menuScript>();
-		menu.quitbox = Make("quitbox");
-		var quitAnimator = menu.quitbox.AddComponent<Animator>();
-		menu.menubox = LevelScene.Box("menubox");
-		menu.fader = Make("fader");
-		var fade = menu.fader.AddComponent<Renderer>().material;
+		var menu = MainMenu();
+		var fade = menu.fader.renderer.material;
 		EngineHost.Step();
 		Assert.True(menu.menubox.animation.IsPlaying("menuButtonAnim2"));
 		Assert.False(menu.quitbox.activeSelf || menu.fader.activeSelf);
@@ -59,7 +66,7 @@ public class MenuTests : EngineTest
 		Input.keysHeld.Add(KeyCode.Escape);
 		EngineHost.Step();
 		Input.keysHeld.Clear();
-		Assert.True(quitAnimator.GetBool("triggerer"));
+		Assert.True(menu.quitbox.GetComponent<Animator>().GetBool("triggerer"));
 		Assert.True(menu.menubox.animation.IsPlaying("menuButtonAnim"));
 		Assert.True(menu.quitbox.activeSelf);
 		menu.buttons("No");
@@ -84,11 +91,7 @@ public class MenuTests : EngineTest
 	public void MainMenuYesDestroysTheMusicAndQuits()
 	{
 		var music = Make("MusicManager");
-		var menu = Make("menu").AddComponent<menuScript>();
-		menu.quitbox = Make("quitbox");
-		menu.menubox = LevelScene.Box("menubox");
-		menu.fader = Make("fader");
-		menu.fader.AddComponent<Renderer>();
+		var menu = MainMenu();
 		EngineHost.Step();
 		menu.buttons("Yes");
 		EngineHost.Step();
