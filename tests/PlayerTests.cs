@@ -77,8 +77,9 @@ public class PlayerTests : EngineTest
 	}
 
 	[Fact]
-	public void FromABranchTheFloorElsewhereIsWalkedDownTo()
+	public void FromABranchTheFloorUnderAnotherBranchIsWalkedDownTo()
 	{
+		Make("other", "Branch", 2, 1, 2, 1);
 		StandOnBranch();
 		Assert.Equal(1, level.Play(new Vector3(2, -2, 0)));
 		Assert.InRange(Ninja.x, 1.7f, 2.3f);
