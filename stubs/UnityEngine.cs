@@ -388,10 +388,16 @@ namespace UnityEngine
 			}
 			foreach (var o in pendingDestroy.ToList())
 			{
-				if (o is GameObject go) scene.Remove(go);
-				else ((Component)o).gameObject.components.Remove((Component)o);
-				(o as GameObject)?.MarkDestroyed();
-				o.destroyed = true;
+				if (o is GameObject go)
+				{
+					scene.Remove(go);
+					go.MarkDestroyed();
+				}
+				else
+				{
+					((Component)o).gameObject.components.Remove((Component)o);
+					o.destroyed = true;
+				}
 			}
 			pendingDestroy.Clear();
 		}
