@@ -87,12 +87,12 @@ namespace UnityEngine
 
 		internal void Wake()
 		{
-			foreach (var b in components.OfType<MonoBehaviour>().ToList())
-				if (active && !b.awoken && !destroyed)
-				{
-					b.awoken = true;
-					EngineHost.Send(b, "Awake");
-				}
+			if (!active || destroyed) return;
+			foreach (var b in components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToList())
+			{
+				b.awoken = true;
+				EngineHost.Send(b, "Awake");
+			}
 		}
 
 		public static GameObject Find(string name) => EngineHost.Live().FirstOrDefault(g => g.name == name);
