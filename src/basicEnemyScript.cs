@@ -89,7 +89,7 @@ public class basicEnemyScript : MonoBehaviour
 
     void distroyer()
     {
-        if (boom == true)
+        if (boom == true && mode != 3)
         {
             sound.SetActive(false);
             sound.SetActive(true);

@@ -124,17 +124,17 @@ public class enemyScript : MonoBehaviour
     {
         if (facing == true)
         {
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         }
         else
         {
-            transform.rotation = new Quaternion(0, 180, 0, 0);
+            transform.rotation = Quaternion.Euler(0, 180, 0);
         }
     }
 
     void distroyer()
     {
-        if (boom == true)
+        if (boom == true && mode != 3)
         {
             sound.SetActive(false);
             sound.SetActive(true);

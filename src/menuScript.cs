@@ -32,7 +32,7 @@ public class menuScript : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             anim.SetTrigger("triggerer");
             menubox.animation.Play("menuButtonAnim");

@@ -62,10 +62,10 @@ public class playerScript : MonoBehaviour {
 			// Putting z at 0 places the click on the sprite plane instead of at the camera's
 			// depth.
 			mouseWorld.z = 0;
-			// The ray straight down from the click finds the surface under the cursor. A hit on a
-			// Canvas-tagged collider is treated as a UI click and ignored.
+			// The ray straight down from the click finds the surface under the cursor. A click with
+			// nothing under it, or a hit on a Canvas-tagged collider (a UI click), is ignored.
 			RaycastHit2D buffer = Physics2D.Raycast(mouseWorld, -Vector2.up);
-			if(buffer.collider.tag == "Canvas"){
+			if(buffer.collider == null || buffer.collider.tag == "Canvas"){
 				return;
 			}
 

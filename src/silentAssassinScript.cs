@@ -1,6 +1,6 @@
 /*
- * A hiding spot. Any collider entering this trigger marks the ninja hidden and shows the arrow;
- * leaving it clears both. samuraiJackScript reads isHidden to decide whether a guard charges.
+ * A hiding spot. The ninja entering this trigger marks him hidden and shows the arrow;
+ * his leaving it clears both. samuraiJackScript reads isHidden to decide whether a guard charges.
  */
 using UnityEngine;
 
@@ -20,13 +20,17 @@ public class silentAssassinScript : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		ninja.GetComponent<playerScript>().isHidden = true;
-		arrow.SetActive(true);
+		if(other.tag == "Ninja"){
+			ninja.GetComponent<playerScript>().isHidden = true;
+			arrow.SetActive(true);
+		}
 	}
 	
 	void OnTriggerExit2D(Collider2D other) 
 	{
-		ninja.GetComponent<playerScript>().isHidden = false;
-		arrow.SetActive(false);
+		if(other.tag == "Ninja"){
+			ninja.GetComponent<playerScript>().isHidden = false;
+			arrow.SetActive(false);
+		}
 	}
 }

@@ -273,7 +273,9 @@ namespace UnityEngine
 		public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; set; }
 		public static bool GetMouseButton(int button) => buttonsHeld.Contains(button);
+		internal static readonly HashSet<KeyCode> keysHeldLastFrame = new HashSet<KeyCode>();
 		public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => keysHeld.Contains(key) && !keysHeldLastFrame.Contains(key);
 	}
 
 	public static class Time
@@ -360,6 +362,7 @@ namespace UnityEngine
 			now = 0;
 			Input.buttonsHeld.Clear();
 			Input.keysHeld.Clear();
+			Input.keysHeldLastFrame.Clear();
 			Application.openedURLs.Clear();
 			Application.quitRequested = false;
 			Application.LoadLevel(0);
@@ -400,6 +403,8 @@ namespace UnityEngine
 				}
 			}
 			pendingDestroy.Clear();
+			Input.keysHeldLastFrame.Clear();
+			Input.keysHeldLastFrame.UnionWith(Input.keysHeld);
 		}
 
 		/// <summary>Runs frames for the given simulated seconds.</summary>

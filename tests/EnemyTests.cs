@@ -36,11 +36,12 @@ public class EnemyTests : EngineTest
 		guard.mode = 2;
 		EngineHost.Step();
 		Assert.False(guard.facing);
-		Assert.Equal(180f, level.enemy.transform.rotation.y);
+		Assert.Equal(1f, level.enemy.transform.rotation.y, 3);
 		Assert.Equal(x0 - guard.speed, level.enemy.transform.position.x, 3);
 		guard.mode = 1;
 		EngineHost.Step();
 		Assert.True(guard.facing);
+		Assert.Equal(Quaternion.identity, level.enemy.transform.rotation);
 		Assert.Equal(x0, level.enemy.transform.position.x, 3);
 		for (int n = 0; n < 2000; n++)
 		{
@@ -75,7 +76,7 @@ public class EnemyTests : EngineTest
 		Assert.False((bool)enemy);
 		Assert.False((bool)enemy.redblack);
 		Assert.True(enemy.explosion1.activeSelf && enemy.explosion2.activeSelf && enemy.sound2.activeSelf);
-		Assert.Equal(4, level.menu.enemyCounter);
+		Assert.Equal(5, level.menu.enemyCounter);
 		EngineHost.Run(1);
 		Assert.True(level.menu.deathBox.activeSelf);
 	}
@@ -175,6 +176,11 @@ public class EnemyTests : EngineTest
 		Assert.Equal(1, samurai.mode);
 		Assert.False(samurai.red.activeSelf);
 		level.ninja.transform.position = new Vector3(0, -2, 0);
+		EngineHost.Step();
+		Assert.False(level.player.isHidden);
+		Assert.False(spot.arrow.activeSelf);
+		// Only the ninja hides: a foe passing through the spot leaves him seen.
+		Make("Foe", "Enemy", 14, -2, 1, 1);
 		EngineHost.Step();
 		Assert.False(level.player.isHidden);
 		Assert.False(spot.arrow.activeSelf);

@@ -126,10 +126,17 @@ public class PlayerTests : EngineTest
 	}
 
 	[Fact]
-	public void CanvasClicksAndClicksWhileMovingAreIgnored()
+	public void CanvasClicksClicksOverNothingAndClicksWhileMovingAreIgnored()
 	{
 		Make("button", "Canvas", 3, 0, 2, 2);
 		EngineHost.Click(new Vector3(3, 0, 0));
+		Assert.Equal(0, level.player.mode);
+		var stderr = System.Console.Error;
+		var errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
+		EngineHost.Click(new Vector3(3, -10, 0));
+		System.Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
 		Assert.Equal(0, level.player.mode);
 		EngineHost.Click(new Vector3(6, -2, 0));
 		EngineHost.Click(new Vector3(-6, -2, 0));
