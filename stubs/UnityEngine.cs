@@ -271,9 +271,10 @@ namespace UnityEngine
 	{
 		public static readonly HashSet<int> buttonsHeld = new HashSet<int>();
 		public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+		/// <summary>Kept by the frame loop, for GetKeyDown.</summary>
+		internal static readonly HashSet<KeyCode> keysHeldLastFrame = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; set; }
 		public static bool GetMouseButton(int button) => buttonsHeld.Contains(button);
-		internal static readonly HashSet<KeyCode> keysHeldLastFrame = new HashSet<KeyCode>();
 		public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => keysHeld.Contains(key) && !keysHeldLastFrame.Contains(key);
 	}
