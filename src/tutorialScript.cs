@@ -12,9 +12,9 @@ public class tutorialScript : MonoBehaviour {
 	public GameObject button4;
 	public Image touchImage;
 	private bool startHidingTouchImage;
-	private bool HidingTouchImage;
-	private bool fader1;
-	private bool fader2;
+	private bool startShowingTouchImage;
+	private bool fadingOut;
+	private bool fadingIn;
 	
 	public void ShowInterstitialAds(){
 		InterstitialAds.Show();
@@ -22,7 +22,7 @@ public class tutorialScript : MonoBehaviour {
 
 	void Start () {
 
-		StartCoroutine (doStuff ());
+		StartCoroutine (showTouchImageLater ());
 		screen.SetActive (true);
 		Color temp = screen.renderer.material.color;
 		temp.a = 0.0f;
@@ -41,50 +41,50 @@ public class tutorialScript : MonoBehaviour {
 			Application.LoadLevel("level");
 		}
 		
-		if (HidingTouchImage) {
+		if (startShowingTouchImage) {
 			showTouchImage();
 		}
 		if (startHidingTouchImage) {
 			hideTouchImage();
 		}
-		if(fader1){
+		if(fadingOut){
 
 			Color temp = screen.renderer.material.color;
 			if(temp.a > 0.9f){
 				temp.a = 1.0f;
 				screen.renderer.material.color = temp;
-				fader1 = false;
+				fadingOut = false;
 				ninja.transform.position = spawn1.transform.position;
-				StartCoroutine (doStuff3 (5));
+				StartCoroutine (nextStep (5));
 			}else{
 				temp.a = Mathf.Lerp(temp.a ,1.0f, Time.deltaTime * 5.0f);
 				screen.renderer.material.color = temp;
 			}
 
 		}
-		if(fader2){
+		if(fadingIn){
 			
 			Color temp = screen.renderer.material.color;
 			if(temp.a < 0.1f){
 				temp.a = 0.0f;
 				screen.renderer.material.color = temp;
-				fader2 = false;
+				fadingIn = false;
 			}else{
 				temp.a = Mathf.Lerp(temp.a ,0.0f, Time.deltaTime * 5.0f);
 				screen.renderer.material.color = temp;
 			}	
 		}
 	}
-	IEnumerator doStuff() {
+	IEnumerator showTouchImageLater() {
 		yield return new WaitForSeconds(1.0f);
-		HidingTouchImage = true;
-		StartCoroutine (doStuff2 ());
+		startShowingTouchImage = true;
+		StartCoroutine (hideTouchImageLater ());
 	}
 
-	IEnumerator doStuff2() {
+	IEnumerator hideTouchImageLater() {
 		yield return new WaitForSeconds(3.0f);
 		startHidingTouchImage = true;
-		HidingTouchImage = false;
+		startShowingTouchImage = false;
 	}
 	void hideTouchImage(){
 		Color temp = touchImage.color;
@@ -101,16 +101,16 @@ public class tutorialScript : MonoBehaviour {
 		if (name == "Simple Run") {
 			button1.SetActive(false);
 			startHidingTouchImage = true;
-			HidingTouchImage = false;
-			StartCoroutine( doStuff3 (2) );
+			startShowingTouchImage = false;
+			StartCoroutine( nextStep (2) );
 		}
 		if (name == "Simple Jump") {
 			button2.SetActive(false);
-			StartCoroutine( doStuff3 (3) );
+			StartCoroutine( nextStep (3) );
 		}
 		if (name == "Simple Jump Down") {
 			button3.SetActive(false);
-			StartCoroutine( doStuff3 (4) );
+			StartCoroutine( nextStep (4) );
 		}
 		if (name == "Advance") {
 
@@ -123,7 +123,7 @@ public class tutorialScript : MonoBehaviour {
 			Application.LoadLevel( Application.loadedLevel );
 		}	
 	}
-	IEnumerator doStuff3(int buttonCount) {
+	IEnumerator nextStep(int buttonCount) {
 		yield return new WaitForSeconds(1.0f);
 		if (buttonCount == 1) {
 
@@ -136,10 +136,10 @@ public class tutorialScript : MonoBehaviour {
 		}
 		if (buttonCount == 4) {
 			button4.SetActive(true);
-			fader1 = true;
+			fadingOut = true;
 		}
 		if (buttonCount == 5) {
-			fader2 = true;
+			fadingIn = true;
 		}
 	}
 }
