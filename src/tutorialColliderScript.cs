@@ -21,8 +21,8 @@ public class tutorialColliderScript : MonoBehaviour {
 	public Text buttonText;
 	
 	
-	private bool fader1 = false;
-	private bool fader2 = false;
+	private bool fadingOut = false;
+	private bool fadingIn = false;
 	// Use this for initialization
 	void Start () {
 		// Every copy except theEnd hides end at start, so end appears only after theTop is
@@ -35,12 +35,12 @@ public class tutorialColliderScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		if(fader1==true){
+		if(fadingOut==true){
 			Color c = screen.renderer.material.color;
 			if(c.a > 0.9){
 				c.a = 1;
 				screen.renderer.material.color = c;
-				fader1 = false;
+				fadingOut = false;
 				
 				// The ninja is moved to spawn1 only after the screen is fully black, so the jump
 				// is hidden.
@@ -54,12 +54,12 @@ public class tutorialColliderScript : MonoBehaviour {
 			}
 		}
 		
-		if(fader2==true){
+		if(fadingIn==true){
 			Color c = screen.renderer.material.color;
 			if(c.a < 0.1){
 				c.a = 0;
 				screen.renderer.material.color = c;
-				fader2 = false;
+				fadingIn = false;
 			}
 			else{
 				// Mirrors the fade-out: approaches 0 and snaps below 0.1.
@@ -112,11 +112,11 @@ public class tutorialColliderScript : MonoBehaviour {
 	System.Collections.IEnumerator fadeOut(){
 
 			yield return new WaitForSeconds(1f);
-			fader1 = true;
+			fadingOut = true;
 	}
 	System.Collections.IEnumerator fadeIn(){
 		yield return new WaitForSeconds(1f);
-		fader2 = true;
+		fadingIn = true;
 	}
 	System.Collections.IEnumerator loader(){
 		yield return new WaitForSeconds(2.0f);
