@@ -16,8 +16,8 @@ public class inGameMenu : MonoBehaviour
     private int nUser;
     public bool death;
     public int enemyCounter = 5;
-    private bool gameChanger = true;
-    private bool v2 = true;
+    private bool ninjaAlive = true;
+    private bool firstVictory = true;
     public void ShowInterstitialAds()
     {
         InterstitialAds.Show();
@@ -61,15 +61,15 @@ public class inGameMenu : MonoBehaviour
             {
                 ShowInterstitialAds();
                 StartCoroutine(theEnd());
-                gameChanger = false;
+                ninjaAlive = false;
                 death = false;
             }
-            if (victory == true && v2 == true)
+            if (victory == true && firstVictory == true)
             {
                 ShowInterstitialAds();
                 victoryBox.SetActive(true);
                 victoryBox.animation.Play("pauseAnim");
-                v2 = false;
+                firstVictory = false;
             }
         }
         else
@@ -98,7 +98,7 @@ public class inGameMenu : MonoBehaviour
     {
         if (name == "Pause")
         {
-            if (gameChanger == true)
+            if (ninjaAlive == true)
             {
                 ShowInterstitialAds();
                 pauseBox.SetActive(true);
@@ -121,7 +121,7 @@ public class inGameMenu : MonoBehaviour
         }
         if (name == "Exit")
         {
-            if (gameChanger == true)
+            if (ninjaAlive == true)
             {
                 pauseBox.SetActive(false);
                 quitBox.SetActive(true);
