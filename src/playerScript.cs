@@ -4,7 +4,7 @@
  * straight down from the player, and the tags of what they hit (Floor, Branch, Enemy, Canvas)
  * choose a mode and a target in mouseWorld. movingAgent then walks, jumps or teleports to that
  * target and puts mode back to 0 when done, which reopens click handling. cameraMovement shifts
- * the camera whenever the surface under the player changes, and blackMuambma spawns the
+ * the camera whenever the surface under the player changes, and spawnBlackMuamba spawns the
  * blackMuamba prefab at most once per click.
  */
 using UnityEngine;
@@ -29,7 +29,7 @@ public class playerScript : MonoBehaviour {
 	private Vector3 mouseWorld;
 	private Vector2 groundHit;
 	/// <summary>
-	/// Gate for blackMuambma: set true on every click and false after the first spawn, so one click
+	/// Gate for spawnBlackMuamba: set true on every click and false after the first spawn, so one click
 	/// spawns at most one prefab.
 	/// </summary>
 	private bool batchcheck = true;
@@ -97,7 +97,7 @@ public class playerScript : MonoBehaviour {
 					dist = Vector2.Distance (buffer.point,transform.position);
 					
 					if(dist < 5){
-						blackMuambma();
+						spawnBlackMuamba();
 						if(mode == 0){
 								mode = 2;
 						}
@@ -149,7 +149,7 @@ public class playerScript : MonoBehaviour {
 						// Equal transform positions count as the same branch, so a floor point
 						// right under the current branch means a straight drop in mode 5.
 						if(detector[0].collider.gameObject.transform.position == groundingray[1].collider.gameObject.transform.position){
-							blackMuambma();
+							spawnBlackMuamba();
 							mode = 5;
 						}
 						else{
@@ -168,7 +168,7 @@ public class playerScript : MonoBehaviour {
 							}
 							
 							if(collision<10){
-								blackMuambma();
+								spawnBlackMuamba();
 								mode = 1;
 							}
 						}
@@ -187,7 +187,7 @@ public class playerScript : MonoBehaviour {
 						}
 						
 						if(collision<10){
-							blackMuambma();
+							spawnBlackMuamba();
 							mode = 1;
 						}
 					}
@@ -213,7 +213,7 @@ public class playerScript : MonoBehaviour {
 						
 						//if branch are within 5 humanity unit distance
 						if(dist < 5){
-							blackMuambma();
+							spawnBlackMuamba();
 							mouseWorld = new Vector3 (buffer.point.x,buffer.point.y+1,0);
 							mode = 2;
 						}
@@ -240,7 +240,7 @@ public class playerScript : MonoBehaviour {
 								if(refinedbranch == true){
 									if(refinedbranch.transform.position == buffer.transform.position){
 										dist = Vector2.Distance(buffer.point, mouseWorld);
-										blackMuambma();
+										spawnBlackMuamba();
 										mouseWorld = new Vector3 (buffer.point.x,buffer.point.y+1,0);
 										mode = 2;
 									}
@@ -255,9 +255,9 @@ public class playerScript : MonoBehaviour {
 		
 		// Runs every frame, click or not, so the camera follows any change of surface, including
 		// those made by the modes below.
-		RaycastHit2D[] bb = Physics2D.RaycastAll(transform.position, -transform.up);
+		RaycastHit2D[] underPlayer = Physics2D.RaycastAll(transform.position, -transform.up);
 		
-		cameraMovement(bb[1]);
+		cameraMovement(underPlayer[1]);
 		movingAgent();
 		
 	}
@@ -519,7 +519,7 @@ public class playerScript : MonoBehaviour {
 	/// Spawns the prefab two units below the player, with the player's rotation, only while
 	/// batchcheck is still true for this click.
 	/// </summary>
-	void blackMuambma(){
+	void spawnBlackMuamba(){
 		if(batchcheck){
 			Instantiate(blackMuamba, new Vector3(transform.position.x,transform.position.y-2,transform.position.z), transform.rotation);
 			batchcheck = false;
