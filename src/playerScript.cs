@@ -326,7 +326,7 @@ public class playerScript : MonoBehaviour {
 			// move happens during the jump animation and not on the frame state 8 was set.
 			if( anime.IsInTransition(0) || anime.GetCurrentAnimatorStateInfo(0).IsName("jumping")){
 				if(facing){
-					transform.rotation = Quaternion.Euler(0f,00f,0f);
+					transform.rotation = Quaternion.Euler(0f,0f,0f);
 				}
 				else{
 					transform.rotation = Quaternion.Euler(0f,180f,0f);
@@ -363,7 +363,7 @@ public class playerScript : MonoBehaviour {
 				if( anime.IsInTransition(0) || anime.GetCurrentAnimatorStateInfo(0).IsName("jumping")){
 					transform.position = mouseWorld;
 					if(facing){
-						transform.rotation = Quaternion.Euler(0f,00f,0f);
+						transform.rotation = Quaternion.Euler(0f,0f,0f);
 					}
 					else{
 						transform.rotation = Quaternion.Euler(0f,180f,0f);
@@ -478,7 +478,7 @@ public class playerScript : MonoBehaviour {
 		if(mouseWorld.x > transform.position.x){
 			while(!facing){
 				facing = true;
-				transform.rotation = Quaternion.Euler(0f,00f,0f);
+				transform.rotation = Quaternion.Euler(0f,0f,0f);
 			}
 		}
 		else if(mouseWorld.x < transform.position.x){

@@ -60,7 +60,7 @@ public class samuraiJackScript : MonoBehaviour {
 		}
 		else if (mode == 1){
 			if(!facing){
-				transform.rotation = Quaternion.Euler(0f,00f,0f);
+				transform.rotation = Quaternion.Euler(0f,0f,0f);
 				facing = true;
 			}
 			transform.position = Vector2.MoveTowards(transform.position, right, Time.deltaTime*3);
