@@ -26,7 +26,7 @@ public class rateScript : MonoBehaviour {
 	void Update () {
 	
 	}
-	System.Collections.IEnumerator starter(int i){
+	IEnumerator starter(int i){
 		yield return new WaitForSeconds(1f);
 		container1.SetActive(false);
 		container2.SetActive(false);

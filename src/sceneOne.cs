@@ -43,11 +43,11 @@ public class sceneOne : MonoBehaviour {
 	/// <summary>
 	/// i indexes msg, so only 0 to 5 are valid.
 	/// </summary>
-	System.Collections.IEnumerator subtitles(int i, float sec){
+	IEnumerator subtitles(int i, float sec){
 		yield return new WaitForSeconds(sec);
 		thing.text = msg[i];
 	}
-	System.Collections.IEnumerator loader(float sec){
+	IEnumerator loader(float sec){
 		yield return new WaitForSeconds(sec);
 		Application.LoadLevel("menu");
 	}

@@ -34,7 +34,7 @@ public class shaderFaderScript : MonoBehaviour {
 			StartCoroutine(doIT());	
 		}
 	}
-	System.Collections.IEnumerator doIT(){
+	IEnumerator doIT(){
 		yield return new WaitForSeconds(alpha);
 		checker = true;
 	}

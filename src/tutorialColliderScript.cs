@@ -109,16 +109,16 @@ public class tutorialColliderScript : MonoBehaviour {
 		}
 		
 	}
-	System.Collections.IEnumerator fadeOut(){
+	IEnumerator fadeOut(){
 
 			yield return new WaitForSeconds(1f);
 			fadingOut = true;
 	}
-	System.Collections.IEnumerator fadeIn(){
+	IEnumerator fadeIn(){
 		yield return new WaitForSeconds(1f);
 		fadingIn = true;
 	}
-	System.Collections.IEnumerator loader(){
+	IEnumerator loader(){
 		yield return new WaitForSeconds(2.0f);
 		// Saves 2 under "Old", then loads the level two seconds after the trigger, which leaves
 		// time for the fade that starts after one second.
