@@ -1,6 +1,6 @@
 /*
- * Blinks the tint alpha of the material between 0 and 1. checker lets Update flip the alpha once,
- * and doIT turns it back on after alpha seconds, so the field named alpha is the blink period, not
+ * Blinks the tint alpha of the material between 0 and 1. blinkDue lets Update flip the alpha once,
+ * and nextBlink turns it back on after alpha seconds, so the field named alpha is the blink period, not
  * an opacity. Any starting alpha other than 1 flips to 1 first.
  */
 using UnityEngine;
@@ -17,12 +17,12 @@ public class shaderFaderScript : MonoBehaviour {
 		color = gameObject.renderer.material.GetColor("_TintColor");
 	}
 	
-	private bool checker = true;
+	private bool blinkDue = true;
 	
 	// Update is called once per frame
 	void Update () {
 		
-		if(checker){
+		if(blinkDue){
 			
 			if(color.a==1)
 				color.a = 0;
@@ -30,12 +30,12 @@ public class shaderFaderScript : MonoBehaviour {
 				color.a = 1;
 			
 			gameObject.renderer.material.SetColor("_TintColor", color);
-			checker = false;
-			StartCoroutine(doIT());	
+			blinkDue = false;
+			StartCoroutine(nextBlink());	
 		}
 	}
-	IEnumerator doIT(){
+	IEnumerator nextBlink(){
 		yield return new WaitForSeconds(alpha);
-		checker = true;
+		blinkDue = true;
 	}
 }
