@@ -15,12 +15,12 @@ public class theBlackMuamba : MonoBehaviour {
 	public Vector2 original;
 	
 	public int counterOfDeath = 0;
-	private Vector3 t;
+	private Vector3 top;
 					
 	// Use this for initialization
 	void Start () {
 		original = transform.position;
-		t = new Vector3(original.x, original.y+distance, 0);
+		top = new Vector3(original.x, original.y+distance, 0);
 	}
 	
 	// Update is called once per frame
@@ -33,7 +33,7 @@ public class theBlackMuamba : MonoBehaviour {
 			counterOfDeath++;
 		
 		
-		if ( (transform.position == t && gameObject.name == "BlackMeteor(Clone)" && counterOfDeath>150)){
+		if (transform.position == top && gameObject.name == "BlackMeteor(Clone)" && counterOfDeath>150){
 			Destroy(gameObject);
 		}
 	}
