@@ -17,8 +17,8 @@ public class levelCameraScript : MonoBehaviour
         transform.position = Vector3.MoveTowards(transform.position, new Vector3(original.x + offsetCamera , original.y, original.z), Time.deltaTime*10f);
 	}
 
-    public void sliderFunc(float bc)
+    public void sliderFunc(float value)
     {
-        offsetCamera = bc * multiplyer ;
+        offsetCamera = value * multiplyer ;
     }
 }
