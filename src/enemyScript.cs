@@ -99,9 +99,7 @@ public class enemyScript : MonoBehaviour
                 this.gameObject.SetActive(false);
                 ninja.SetActive(false);
 
-                GameObject temp;
-                temp = GameObject.Find("Manager");
-                temp.GetComponent<inGameMenu>().death = true;
+                GameObject.Find("Manager").GetComponent<inGameMenu>().death = true;
 
 
                 Destroy(redblack.gameObject);
@@ -142,9 +140,7 @@ public class enemyScript : MonoBehaviour
             explosion2.transform.position = this.transform.position;
             explosion2.SetActive(true);
 
-            GameObject temp;
-            temp = GameObject.Find("Manager");
-            temp.GetComponent<inGameMenu>().score = true;
+            GameObject.Find("Manager").GetComponent<inGameMenu>().score = true;
 
             Destroy(redblack.gameObject);
             Destroy(gameObject);

@@ -50,9 +50,7 @@ public class inGameMenu : MonoBehaviour
         {
             if (score == true && enemyCounter > 0)
             {
-                GameObject temp;
-                temp = GameObject.Find(""+enemyCounter);
-                temp.GetComponent<vanishingScript>().finisher = true;
+                GameObject.Find(""+enemyCounter).GetComponent<vanishingScript>().finisher = true;
                 enemyCounter--;
                 score = false;
             }

@@ -114,15 +114,13 @@ public class samuraiJackScript : MonoBehaviour {
 				ninja.SetActive(false);
 				explosionOfVictory.SetActive(true);
 				
-				GameObject man = GameObject.Find("Manager");
-				man.GetComponent<inGameMenu>().death = true;
+				GameObject.Find("Manager").GetComponent<inGameMenu>().death = true;
 				
 			}
 			else{
 				explosionOfVictory.SetActive(true);
 				
-				GameObject man = GameObject.Find("Manager");
-				man.GetComponent<inGameMenu>().score = true;
+				GameObject.Find("Manager").GetComponent<inGameMenu>().score = true;
 				
 				Destroy(gameObject);
 			}
